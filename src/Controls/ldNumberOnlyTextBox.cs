@@ -1,0 +1,25 @@
+/*
+ * Text box that discards every typed character except the digits 0 to 9 and backspace, by marking
+ * other key presses handled.
+ */
+using System.Windows.Forms;
+
+namespace DorsaNor.Controls
+{
+	public class ldNumberOnlyTextBox : TextBox
+	{
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{ 
+			// Only numeric data and backspace are allowed
+			const char Backspace = (char) 8;
+			int key = (int) e.KeyChar;
+			if ((key < 48 ) || (key > 57))
+			{
+				if (key != Backspace)
+				{
+					e.Handled = true;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+/*
+ * Text box whose PreProcessMessage override returns false for every message without calling the
+ * base class.
+ */
+using System.Windows.Forms;
+
+namespace DorsaNor.Controls
+{
+	public class ldTextBox : TextBox
+	{
+		public override bool PreProcessMessage(ref Message msg)
+		{
+			bool Result = false;
+		
+			return Result;
+			
+		}
+	}
+}
