@@ -23,11 +23,13 @@ public class CommonTests : IDisposable
 	[Fact]
 	public void AddToArrayIfUniqueSkipsWhatBinarySearchFinds()
 	{
-		ArrayList Al = new ArrayList(new string[] { "a", "c" });
+		ArrayList Al = new ArrayList();
 		ldAddToArrayIfUnique Adder = new ldAddToArrayIfUnique();
-		Adder.AddIfUnique(ref Al, "c");
-		Adder.AddIfUnique(ref Al, "b");
-		Assert.Equal(new object[] { "a", "c", "b" }, Al.ToArray());
+		foreach (string Str in new string[] { "c", "a", "b", "c", "a" })
+		{
+			Adder.AddIfUnique(ref Al, Str);
+		}
+		Assert.Equal(new object[] { "a", "b", "c" }, Al.ToArray());
 	}
 
 	[Fact]
@@ -60,16 +62,16 @@ public class CommonTests : IDisposable
 		ArrayList Al = new ArrayList();
 		string First;
 
-		// Without messages a missing file or an empty name counts as success with nothing read.
+		// Without messages a missing file or an empty name counts as a read with nothing read.
 		Assert.True(ldCommon.ReadFromFile(Missing, out First, false));
 		Assert.Null(First);
 		Assert.True(ldCommon.ReadFromFile("", ref Al, false));
 		Assert.True(ldCommon.ReadBytesFromFile(Missing, ref Al, false));
 		Assert.True(ldCommon.ReadBytesFromFile("", ref Al, false));
 		Assert.Empty(Al);
-		Assert.True(ldCommon.WriteToFile(Path.Combine(Missing, "x.txt"), "a", false, false));
 
 		// Other failures return false.
+		Assert.False(ldCommon.WriteToFile(Path.Combine(Missing, "x.txt"), "a", false, false));
 		Assert.False(ldCommon.ReadFromFile(m_Dir, ref Al, false));
 		Assert.False(ldCommon.ReadBytesFromFile(m_Dir, ref Al, false));
 		Assert.False(ldCommon.WriteToFile(Path.Combine(m_Dir, "n.txt"), new ArrayList(new object[] { 1 }), false, false));

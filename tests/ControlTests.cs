@@ -114,10 +114,10 @@ public class ControlTests
 		Tb.DataText = "1234";
 		Assert.Equal("$1,234.00", Tb.Text);
 		Assert.Equal("1234.00", Tb.DataText);
-		Raise(Tb, "OnLeave", EventArgs.Empty);
-		Assert.Equal("$1,234.00", Tb.Text);
 		Raise(Tb, "OnEnter", EventArgs.Empty);
 		Assert.Equal("1234.00", Tb.Text);
+		Raise(Tb, "OnLeave", EventArgs.Empty);
+		Assert.Equal("$1,234.00", Tb.Text);
 		Tb.DataText = "";
 		Raise(Tb, "OnLeave", EventArgs.Empty);
 		Assert.Equal("", Tb.Text);
@@ -140,12 +140,18 @@ public class ControlTests
 
 		Tb.SetTextToData = "3/4/2003 12:00:00 AM";
 		Assert.Equal("03/04/2003", Tb.Text);
+		int Validating = 0;
+		Tb.Validating += delegate { Validating++; };
 		Tb.Text = "";
 		Assert.False(Validate(Tb));
+		Tb.Text = "01/01/2003";
+		Assert.False(Validate(Tb));
+		Assert.Equal(2, Validating);
 	}
 
 	[Theory]
 	[InlineData("3/4/2003", false)]
+	[InlineData("12/3/200", true)]
 	[InlineData("02/29/2003", false)]
 	[InlineData("02/30/2003", true)]
 	[InlineData("01/31/2003", false)]
@@ -171,7 +177,11 @@ public class ControlTests
 	public void PhoneBoxAddsDashesAndChecksLength()
 	{
 		ldPhoneNumTextBox Tb = new ldPhoneNumTextBox();
+		int Changed = 0, Validating = 0;
+		Tb.TextChanged += delegate { Changed++; };
+		Tb.Validating += delegate { Validating++; };
 		Type(Tb, "555x555");
+		Assert.Equal(8, Changed);
 		Assert.Equal("555-555-", Tb.Text);
 		bool Cancel = false;
 		Assert.Equal(1, Dialogs.Close(delegate { Cancel = Validate(Tb); }));
@@ -179,6 +189,7 @@ public class ControlTests
 		Type(Tb, "-0100");
 		Assert.Equal("555-555-0100", Tb.Text);
 		Assert.False(Validate(Tb));
+		Assert.Equal(2, Validating);
 		Handled(Tb, '\b');
 		Tb.Text = "555";
 		Assert.Equal("555", Tb.Text);
@@ -221,6 +232,7 @@ public class ControlTests
 			Assert.Equal("g", Lv.Items[4].Text);
 			Lv.AddToListView(ref Row, Color.Blue);
 			Assert.Equal(Color.Blue, Lv.Items[5].SubItems[1].ForeColor);
+			Assert.False(Lv.Items[5].UseItemStyleForSubItems);
 			Lv.AddToListView(ref Row);
 			Assert.Equal("g", Lv.Items[6].SubItems[1].Text);
 			Lv.Fill("h", Color.Green);

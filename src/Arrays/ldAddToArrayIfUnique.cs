@@ -1,5 +1,6 @@
 /*
- * Appends a string to an ArrayList only when a BinarySearch of that list finds no match for it.
+ * Inserts a string at its sorted place in an ArrayList only when a BinarySearch of that list finds
+ * no match for it.
  */
 using System;
 using System.Collections;
@@ -14,9 +15,10 @@ namespace DorsaNor.Arrays
 
 		public void AddIfUnique(ref ArrayList AL, string AddStr)
 		{
-			if (AL.BinarySearch(AddStr) < 0)
+			int Idx = AL.BinarySearch(AddStr);
+			if (Idx < 0)
 			{
-				AL.Add(AddStr);
+				AL.Insert(~Idx, AddStr);
 			}
 		}
 	}

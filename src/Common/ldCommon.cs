@@ -276,11 +276,10 @@ namespace DorsaNor.Common
 		public static bool WriteToFile(string FileName, ArrayList AList, bool Append, bool DisplayErr)
 		{
 			bool RetVal = false;
+			StreamWriter Sw = null;
 
 			try
 			{
-				StreamWriter Sw;
-
 				if (Append)
 				{
 					Sw = File.AppendText(FileName);
@@ -304,16 +303,19 @@ namespace DorsaNor.Common
 				{
 					MessageBox.Show("Error: Could not find the directory: " + FileName);
 				}
-				else
-				{
-					RetVal = true;
-				}
 			}
 			catch(Exception Err)
 			{
 				if (DisplayErr)
 				{
 					MessageBox.Show(Err.ToString());
+				}
+			}
+			finally
+			{
+				if (Sw != null)
+				{
+					Sw.Close();
 				}
 			}
 			return RetVal;

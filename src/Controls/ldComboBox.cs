@@ -21,6 +21,7 @@ namespace DorsaNor.Controls
 					e.Handled = true;
 				}
 			}
+			base.OnKeyPress(e);
 		}
 	
 		public override bool PreProcessMessage(ref Message msg)

@@ -1,8 +1,8 @@
 /*
  * Text box for dollar amounts. While it has focus it holds plain digits; on leaving it shows
- * commas and a leading "$". Reading DataText strips the formatting again, and setting it formats
- * at once. Key presses use the same rules as the decimal box: digits, a single point and at most
- * two decimal places.
+ * commas and a leading "$". Reading DataText returns the text without that formatting, and setting
+ * it formats at once. Key presses use the same rules as the decimal box: digits, a single point and
+ * at most two decimal places.
  */
 using System;
 using System.Windows.Forms;
@@ -16,11 +16,10 @@ namespace DorsaNor.Controls
 		{
 			get
 			{
-				// The getter rewrites Text itself, so reading DataText also changes what the
+				// The getter leaves Text as it is, so reading DataText does not change what the
 				// control displays.
-				Text = Text.Replace("$", "");
-				Text = Text.Replace(",", "");
-				return Text;
+				string DataStr = Text.Replace("$", "");
+				return DataStr.Replace(",", "");
 			}
 
 			set
@@ -38,6 +37,7 @@ namespace DorsaNor.Controls
 		{
 			Text = Text.Replace("$", "");
 			Text = Text.Replace(",", "");
+			base.OnEnter(e);
 		}
 
 		protected override void OnLeave(EventArgs e)
@@ -46,6 +46,11 @@ namespace DorsaNor.Controls
 			{
 				Text = ldCommon.AddCommasToStrDecimal(Text);
 				Text = '$' + Text;
+			}
+			// The DataText setter passes null, which formats without raising Leave.
+			if (e != null)
+			{
+				base.OnLeave(e);
 			}
 		}
 
@@ -107,6 +112,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled = false;
 			}
+			base.OnKeyPress(e);
 		}
 
 	}

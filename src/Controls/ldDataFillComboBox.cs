@@ -46,6 +46,7 @@ namespace DorsaNor.Controls
 		
 		protected override void OnGotFocus(EventArgs ea)
 		{
+			base.OnGotFocus(ea);
 			if ((m_dbConn == null) || (m_Field == null) || (m_Table == null))
 			{
 				MessageBox.Show("Class lfDataFillComboBox: Missing arguments");

@@ -33,6 +33,7 @@ namespace DorsaNor.Controls
 	
 		protected override void OnGotFocus(EventArgs ea)
 		{
+			base.OnGotFocus(ea);
 			if ((ItemDataSet == null) || (ItemAdapter == null))
 			{
 				MessageBox.Show("Class lfDataSetComboBox: Missing arguments");

@@ -1,8 +1,8 @@
 /*
  * Text box for mm/dd/yyyy dates capped at 10 characters. While typing, it inserts "/" after the
  * second and fifth characters, and a backspace flag stops that insertion during deletes. On
- * validation it pads a one-digit month or day, then checks the layout and the month and day
- * ranges, keeping focus until the date passes.
+ * validation it pads a one-digit month or day, then checks the layout, the year digits and the
+ * month and day ranges, keeping focus until the date passes.
  */
 using System;
 using System.Windows.Forms;
@@ -37,8 +37,7 @@ namespace DorsaNor.Controls
 		private bool BackspacePressed=false;
 
 		/// <summary>
-		/// Expects month/day/four-digit-year input. Strings too short for index 4 or for
-		/// Substring(3, 6) throw.
+		/// Expects month/day/year input. Strings too short for index 4 throw.
 		/// </summary>
 		private string FormatDate(string DateStr)
 		{
@@ -48,8 +47,8 @@ namespace DorsaNor.Controls
 			}
 			if (DateStr[4] == '/')
 			{
-				string SubStr = DateStr.Substring(3, 6);
-				DateStr = DateStr.Remove(3, 6);
+				string SubStr = DateStr.Substring(3);
+				DateStr = DateStr.Remove(3);
 				DateStr = DateStr + "0" + SubStr;
 			}
 			return DateStr;
@@ -77,6 +76,7 @@ namespace DorsaNor.Controls
 					e.Handled=false;
 				}
 			}
+			base.OnKeyPress(e);
 		}
 
 
@@ -94,6 +94,7 @@ namespace DorsaNor.Controls
 				}
 			}
 			BackspacePressed = false;
+			base.OnTextChanged(e);
 		}
 
 		protected override void OnValidating(System.ComponentModel.CancelEventArgs e)
@@ -107,6 +108,7 @@ namespace DorsaNor.Controls
 
 			if (Text.Length == 0)
 			{
+				base.OnValidating(e);
 				return;
 			}
 
@@ -119,6 +121,14 @@ namespace DorsaNor.Controls
 				if ((Text[2]!='/') ||(Text[5]!='/'))
 				{
 					throw new Exception();
+				}
+				// The year must be four digits.
+				for (int i = 6; i < 10; i++)
+				{
+					if ((Text[i] < '0') || (Text[i] > '9'))
+					{
+						throw new Exception();
+					}
 				}
 				// A non-digit in these positions makes Convert throw, which leads to the same
 				// error message.
@@ -158,6 +168,7 @@ namespace DorsaNor.Controls
 				e.Cancel=true; // Prevent validation
 				MessageBox.Show("Date not properly formated.  Proper use example: 12/12/2003");
 			}
+			base.OnValidating(e);
 		}
 	}
 }

@@ -70,6 +70,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled = false;
 			}
+			base.OnKeyPress(e);
 		}
 
 	}

@@ -36,6 +36,7 @@ namespace DorsaNor.Controls
 			{
 				e.Handled=false;
 			}
+			base.OnKeyPress(e);
 		}
 
 		public override bool PreProcessMessage(ref Message msg)

@@ -56,6 +56,7 @@ namespace DorsaNor.Controls
 				// The color is set on each added subitem, not on the item's first column.
 				LVI.SubItems.Add(pArrayList[i].ToString()).ForeColor = pColor;
 			}
+			LVI.UseItemStyleForSubItems = false;
 			this.Items.AddRange(new ListViewItem[] {LVI});
 		}
 

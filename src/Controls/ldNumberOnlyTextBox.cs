@@ -20,6 +20,7 @@ namespace DorsaNor.Controls
 					e.Handled = true;
 				}
 			}
+			base.OnKeyPress(e);
 		}
 	}
 }

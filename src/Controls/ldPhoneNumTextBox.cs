@@ -27,6 +27,7 @@ namespace DorsaNor.Controls
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				e.Cancel = true;
 			}
+			base.OnValidating(e);
 		}
 
 
@@ -53,6 +54,7 @@ namespace DorsaNor.Controls
 					e.Handled=false;
 				}
 			}
+			base.OnKeyPress(e);
 		}
 
 
@@ -67,6 +69,7 @@ namespace DorsaNor.Controls
 				}
 			}
 			BackspacePressed = false;
+			base.OnTextChanged(e);
 		}
 	}
 }
