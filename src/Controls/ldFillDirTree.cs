@@ -6,7 +6,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using DorsaNor.Controls;
 
 namespace DorsaNor.Controls
 {
@@ -47,13 +46,13 @@ namespace DorsaNor.Controls
 					{
 						// Names are compared in upper case, so the excluded folders are skipped
 						// whatever their case.
-						string Temp = Dirs[i].Name.ToUpper();
-						if (!(Temp.Equals(".")) && 
-							!(Temp.Equals("..")) && 
-							!(Temp.Equals("RECYCLE")) && 
-							!(Temp.Equals("RECYCLED")) &&
-							!(Temp.Equals("RECYCLER")) &&
-							!(Temp.Equals("SYSTEM VOLUME INFORMATION"))
+						string UpperName = Dirs[i].Name.ToUpper();
+						if (!(UpperName.Equals(".")) && 
+							!(UpperName.Equals("..")) && 
+							!(UpperName.Equals("RECYCLE")) && 
+							!(UpperName.Equals("RECYCLED")) &&
+							!(UpperName.Equals("RECYCLER")) &&
+							!(UpperName.Equals("SYSTEM VOLUME INFORMATION"))
 							)
 						{
 							node.Nodes.Add(new DirectoryNode(Dirs[i].Name));
