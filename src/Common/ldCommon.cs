@@ -64,13 +64,13 @@ namespace DorsaNor.Common
 					RetVal = true;
 				}
 			   
-				int tempInt = allRunningProcesses[i].MainWindowHandle.ToInt32();
+				int hWnd = allRunningProcesses[i].MainWindowHandle.ToInt32();
 				// A zero handle means the process has no main window, so no rectangle is added for
 				// it.
-				if (tempInt != 0)
+				if (hWnd != 0)
 				{
 					RECT rct = new RECT();
-					GetWindowRect(tempInt,ref rct);
+					GetWindowRect(hWnd,ref rct);
 					Al.Add(rct.top);
 					Al.Add(rct.left);
 					Al.Add(rct.right);
@@ -460,7 +460,6 @@ namespace DorsaNor.Common
 		public static string DecimalToCurrencyStr(decimal num)
 		{
 			string theNumber = num.ToString();
-			theNumber.Trim();
 		
 			int result = theNumber.IndexOf(".",0,theNumber.Length);
 			int revIndex = theNumber.Length - result;
