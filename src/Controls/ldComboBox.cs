@@ -13,7 +13,7 @@ namespace DorsaNor.Controls
 		{ 
 			// Only numeric data and backspace are allowed
 			const char Backspace = (char) 8;
-			int key = (int) e.KeyChar;
+			int key = e.KeyChar;
 			if ((key < 48 ) || (key > 57))
 			{
 				if (key != Backspace)
@@ -26,10 +26,7 @@ namespace DorsaNor.Controls
 	
 		public override bool PreProcessMessage(ref Message msg)
 		{
-			bool Result = false;
-		
-			return Result;
-			
+			return false;
 		}
 	}
 }

@@ -64,7 +64,7 @@ namespace DorsaNor.Controls
 			int theNumLength = theStr.Length;
 			int indexOfDecPoint = theStr.IndexOf('.');
 
-			//Make it so that someone cannot notice more places than the control
+			//Make it so that someone cannot enter more places than the control
 			//will handle.
 			if ((indexOfDecPoint != -1) && 
 				((base.SelectionStart - indexOfDecPoint) >= 3))
@@ -80,7 +80,7 @@ namespace DorsaNor.Controls
 				e.Handled = true;
 			}
 		
-			int keyVal = (int) e.KeyChar;
+			int keyVal = e.KeyChar;
 			if ((keyVal < 48 ) || (keyVal > 57))
 			{				
 				switch(keyVal)

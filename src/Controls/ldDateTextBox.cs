@@ -25,8 +25,7 @@ namespace DorsaNor.Controls
 		{
 			set
 			{
-				string temp = value.Replace(" 12:00:00 AM", "");
-				Text = FormatDate(temp);	
+				Text = FormatDate(value.Replace(" 12:00:00 AM", ""));
 			}
 		}
 

@@ -1,5 +1,5 @@
 /*
- * Removes all selected items from a ListBox when the given key code is 46.
+ * Removes all selected items from a ListBox when the given key code is that of the Delete key.
  */
 using System.Windows.Forms;
 
@@ -13,7 +13,7 @@ namespace DorsaNor.Controls
 
 		public void DeleteSelectedItems(int KeyVal, ListBox LB)
 		{
-			if (KeyVal == 46) //46 = delete key
+			if (KeyVal == (int)Keys.Delete)
 			{
 				// Going from the last index down keeps the lower indexes valid after each
 				// RemoveAt.

@@ -12,7 +12,7 @@ namespace DorsaNor.Controls
 		{
 			e.Handled=true;
 
-			int key = (int)e.KeyChar;
+			int key = e.KeyChar;
 		
 			if ((key>=32) && (key <= 57))
 			{

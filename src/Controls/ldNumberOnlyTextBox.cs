@@ -12,7 +12,7 @@ namespace DorsaNor.Controls
 		{ 
 			// Only numeric data and backspace are allowed
 			const char Backspace = (char) 8;
-			int key = (int) e.KeyChar;
+			int key = e.KeyChar;
 			if ((key < 48 ) || (key > 57))
 			{
 				if (key != Backspace)

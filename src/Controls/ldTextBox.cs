@@ -10,10 +10,7 @@ namespace DorsaNor.Controls
 	{
 		public override bool PreProcessMessage(ref Message msg)
 		{
-			bool Result = false;
-		
-			return Result;
-			
+			return false;
 		}
 	}
 }
